@@ -67,6 +67,7 @@ namespace Scully
 
         private void Application_Exit(object sender, ExitEventArgs e)
         {
+            WritePreferences();
             Scully.Properties.Settings.Default.Save();
         }
     }
