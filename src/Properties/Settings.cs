@@ -17,7 +17,6 @@ namespace Scully.Properties
         }
 
         // colours
-
         [UserScopedSetting, DefaultSettingValue("DimGray")]
         public Color brushWindowBg
         {
@@ -103,7 +102,6 @@ namespace Scully.Properties
         }
 
         // default colours
-
         [ApplicationScopedSetting, DefaultSettingValue("DimGray")]
         public Color brushWindowBgDefault
         {
@@ -165,7 +163,6 @@ namespace Scully.Properties
         }
 
         // font sizes
-
         [UserScopedSetting, DefaultSettingValue("16")]
         public int fontsizeCanvas
         {
@@ -193,7 +190,6 @@ namespace Scully.Properties
         }
 
         // display
-
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool useSystemCaret
         {
