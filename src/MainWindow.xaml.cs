@@ -284,9 +284,12 @@ namespace Scully
                     // Entering full screen removes the border before maximizing, resizes, then
                     // covers other monitors with blank windows. Leaving closes those windows
                     // before the border comes back.
-                    if (this.WindowState != WindowState.Maximized)
+                    // Only full screen has no border, so a window maximized by its title bar enters
+                    // it too; it is restored first so that maximizing again covers the taskbar.
+                    if (this.WindowStyle != WindowStyle.None)
                     {
                     this.WindowStyle = WindowStyle.None;
+                    this.WindowState = WindowState.Normal;
                     this.WindowState = WindowState.Maximized;
                     this.resizeDimensions();
                     blankWindowsCreate();
@@ -490,16 +493,20 @@ namespace Scully
         {
 
             // Each file is read as UTF-8 and replaces the whole text, so with several files only
-            // the last one's contents remain.
+            // the last one's contents remain. A file that can't be read, e.g. one locked by
+            // another program or deleted after the drag check, is skipped.
             string[] files = (string[])e.Data.GetData(DataFormats.FileDrop, true);
 
             if (files != null)
             {
                 foreach (string file in files)
                 {
+                    try
+                    {
                     string fileContentsUTF8 = File.ReadAllText(file, Encoding.UTF8);
                     textbox.Text = fileContentsUTF8;
-                    
+                    }
+                    catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) { }
                 }
             }
             e.Handled = true;
@@ -605,9 +612,10 @@ namespace Scully
             {
                 // The limit is checked before subtracting, so with step 1 the canvas size stops at
                 // 5 (6 becomes 5, then nothing). The status bar size shrinks by the same step
-                // without a check of its own.
+                // while it stays above 0, as a font size of 0 or less throws.
                 Properties.Settings.Default.fontsizeCanvas -= step_size;
-                Properties.Settings.Default.fontsizeInfobar -= step_size;
+                if (Properties.Settings.Default.fontsizeInfobar > step_size)
+                {   Properties.Settings.Default.fontsizeInfobar -= step_size;   }
                 this.resizeDimensions();
                 this.caret_UpdatePosition();
                 this.resizeCaret();
@@ -719,8 +727,13 @@ namespace Scully
             // no blank windows for just one screen
             if (screens.Length <= 1) { return; }
 
+            // Screen bounds are in pixels and window positions in device-independent units, so
+            // both positions below are converted with the display's scale.
+            CompositionTarget display = PresentationSource.FromVisual(this).CompositionTarget;
+
             // set up a test position that is inside the active screen
-            Dr.Point testPositionInside = new Dr.Point(Convert.ToInt32(this.Left + 50.0), Convert.ToInt32(this.Top + 50.0));
+            Point insideInPixels = display.TransformToDevice.Transform(new Point(this.Left + 50.0, this.Top + 50.0));
+            Dr.Point testPositionInside = new Dr.Point(Convert.ToInt32(insideInPixels.X), Convert.ToInt32(insideInPixels.Y));
 
             // A point 50 units inside the window's top-left corner identifies its own screen,
             // which is skipped; every other screen gets an owned blank window at its top-left
@@ -740,8 +753,9 @@ namespace Scully
 
                 // create blank window
                 var windowBlank = new WindowBlank();
-                windowBlank.Left = screenBounds.Left;
-                windowBlank.Top = screenBounds.Top;
+                Point screenCorner = display.TransformFromDevice.Transform(new Point(screenBounds.Left, screenBounds.Top));
+                windowBlank.Left = screenCorner.X;
+                windowBlank.Top = screenCorner.Y;
                 windowBlank.Owner = this;
                 windowBlank.AllowsTransparency = true; // apparently, need this to avoid weird left-aligned flashing of the window on creation
                 windowBlank.Background = brushWindowBg;

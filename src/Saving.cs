@@ -50,7 +50,14 @@ namespace Scully
             }
 
             File.Exists(activeFilePath);
+            try
+            {
             File.WriteAllText(activeFilePath, textToSave, Encoding.UTF8);
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                return false;
+            }
 
             if (File.Exists(activeFilePath))
             {
@@ -137,7 +144,14 @@ namespace Scully
                 {
                     return false;
                 }
+                try
+                {
                 targetTextBox.Text = System.IO.File.ReadAllText(filename, Encoding.UTF8);
+                }
+                catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+                {
+                    return false;
+                }
                 setActiveFilepath(filename);
 
                 return true;
