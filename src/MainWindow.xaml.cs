@@ -50,7 +50,7 @@ namespace Scully
         int charcount = 0;
 
         // simple counter for chars & words
-        IxsafenStringCounter myCounter = new IxsafenStringCounter();
+        NullSafeStringCounter myCounter = new NullSafeStringCounter();
 
         /// <summary>
         /// Created in loadPreferences around the text box; resizeDimensions and the F5/F6 keys size

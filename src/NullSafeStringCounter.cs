@@ -4,7 +4,7 @@
  */
 namespace Scully
 {
-    class IxsafenStringCounter
+    class NullSafeStringCounter
     {
         public int countChars(string string_)
         {

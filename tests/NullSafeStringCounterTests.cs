@@ -2,10 +2,10 @@ using Xunit;
 
 namespace Scully.Tests
 {
-    // Job 2: the status bar's character and word counts, as MainWindow takes them from the counter.
-    public class IxsafenStringCounterTests
+    // The status bar's character and word counts, as MainWindow takes them from the counter.
+    public class NullSafeStringCounterTests
     {
-        private readonly IxsafenStringCounter counter = new IxsafenStringCounter();
+        private readonly NullSafeStringCounter counter = new NullSafeStringCounter();
 
         [Fact]
         public void StatusBarCountsOfAShortText()
