@@ -13,7 +13,7 @@ namespace Scully
 
         public static readonly String appVersion = typeof(App).Assembly.GetName().Version.ToString();
         public static readonly String appYear = "2016";
-        public static readonly bool abbIsBeta = true;
+        public static readonly bool appIsBeta = true;
 
         public static String appVersionShort()
         {

@@ -107,12 +107,12 @@ namespace Scully
             string isBeta = "";
             // The title gets " (BETA)" appended, while the status bar below gets only a trailing
             // "b" after the short version.
-            if(AppGlobals.abbIsBeta)
+            if(AppGlobals.appIsBeta)
             { isBeta = " (BETA)"; }
             this.Title = AppGlobals.appNameShort + " " + AppGlobals.appVersion + isBeta ;
 
             // labels in statusbar
-            if (AppGlobals.abbIsBeta) { isBeta = "b"; } else { isBeta = ""; }
+            if (AppGlobals.appIsBeta) { isBeta = "b"; } else { isBeta = ""; }
             this.labelBarVersionInfo.Content = AppGlobals.appNameShort.ToUpper() + " " + AppGlobals.appVersionShort() + isBeta ;
 
             // Must run before the event hookups below, because it assigns the textbox field they
