@@ -15,13 +15,13 @@ namespace Scully
         private ScullyCaret caret;
         public Text text;
         private System.Windows.Controls.TextBox textbox;
-        private System.Windows.Window canvas;
+        private System.Windows.Window window;
         private PageWidthMode widthMode;
 
         public ScPage(System.Windows.Controls.TextBox textbox_, System.Windows.Window window_)
         {
             textbox = textbox_;
-            canvas = window_;
+            window = window_;
             text = new Text(textbox_);
             pageHeight = textbox_.Height;
             marginTop = 10;
@@ -48,7 +48,7 @@ namespace Scully
 
         private double RelativeFromPixels(double valueInPixels)
         {
-            return (valueInPixels / canvas.Width);
+            return (valueInPixels / window.Width);
         }
 
         private void GetWidthModeFromSettings()
@@ -104,7 +104,7 @@ namespace Scully
 
         public double GetMaxHeight()
         {
-            return canvas.Height - marginBottom - marginTop;
+            return window.Height - marginBottom - marginTop;
         }
 
         private void UpdateMargins()
@@ -122,7 +122,7 @@ namespace Scully
 
         public void UpdateDimensions()
         {
-            textbox.Width = canvas.Width * pageWidth;
+            textbox.Width = window.Width * pageWidth;
             textbox.Height = pageHeight;
             textbox.Margin = new Thickness(marginLeft, marginTop, marginRight, marginBottom);
 
