@@ -49,7 +49,6 @@ namespace Scully
                 return false;
             }
 
-            File.Exists(activeFilePath);
             try
             {
             File.WriteAllText(activeFilePath, textToSave, Encoding.UTF8);
@@ -162,9 +161,7 @@ namespace Scully
 
         private String getDefaultFilename()
         {
-            var DateTime = getDateTime(System.DateTime.Now);
-            var Iden = AppGlobals.appNameInternal + "_file" ;
-            return DateTime + Iden;
+            return getDateTime(System.DateTime.Now) + AppGlobals.appNameInternal + "_file";
         }
 
         private String getDateTime(System.DateTime datetime)

@@ -91,8 +91,6 @@ namespace Scully
             double dpiScale = 96 / dpiX;
             double LineSpacing = myFont.LineSpacing * fontsize * dpiScale;
             double Baseline = myFont.Baseline * fontsize * dpiScale;
-            double Height = myFont.LineSpacing;
-            double Width = myFont.Baseline;
             double newHeight = LineSpacing / 6;
             double newWidth = Baseline * 0.66;
             double offsetY = -newHeight;            
