@@ -503,8 +503,8 @@ namespace Scully
                 {
                     try
                     {
-                    string fileContentsUTF8 = File.ReadAllText(file, Encoding.UTF8);
-                    textbox.Text = fileContentsUTF8;
+                        string fileContentsUTF8 = File.ReadAllText(file, Encoding.UTF8);
+                        textbox.Text = fileContentsUTF8;
                     }
                     catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException) { }
                 }

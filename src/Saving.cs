@@ -51,7 +51,7 @@ namespace Scully
 
             try
             {
-            File.WriteAllText(activeFilePath, textToSave, Encoding.UTF8);
+                File.WriteAllText(activeFilePath, textToSave, Encoding.UTF8);
             }
             catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
             {
@@ -145,7 +145,7 @@ namespace Scully
                 }
                 try
                 {
-                targetTextBox.Text = System.IO.File.ReadAllText(filename, Encoding.UTF8);
+                    targetTextBox.Text = System.IO.File.ReadAllText(filename, Encoding.UTF8);
                 }
                 catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
                 {
